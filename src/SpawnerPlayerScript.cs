@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class SpawnerPlayerScript : MonoBehaviour
+{
+    public List<GameObject> playerPrefabs;
+    public bool playerSpawned;
+    // Start is called before the first frame update
+    void Start()
+    {
+        if (playerPrefabs.Count > 0)
+        {
+            // Every prefab in the list can be picked, since the upper bound is exclusive.
+            int randomIndex = Random.Range(0, playerPrefabs.Count);
+            Vector3 spawnPosition = transform.position;
+            Quaternion spawnRotation = Quaternion.identity;
+            Instantiate(playerPrefabs[randomIndex], spawnPosition, spawnRotation);
+            // playerSpawned stays false when the list is empty.
+            playerSpawned = true;
+        }
+        else
+        {
+            Debug.LogError("No player prefabs assigned to the list.");
+        }
+    }
+ 
+    
+}
