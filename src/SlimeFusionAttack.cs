@@ -18,7 +18,7 @@ public class SlimeFusionAttack : MonoBehaviour
 
     public void Attack()
     {
-        
+        Sweep();
     }
 
     void Sweep()

@@ -1,0 +1,14 @@
+using UnityEngine.UI;
+
+public interface IClickable
+{
+    Image MyIcon
+    {
+        get;
+    }
+
+    int MyCount
+    {
+        get;
+    }
+}

@@ -1,0 +1,4 @@
+public interface IUsable
+{
+    void Use();
+}
