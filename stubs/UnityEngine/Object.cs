@@ -9,8 +9,13 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        string objectName;
         internal bool destroyed;
+        public string name
+        {
+            get => this is Component c ? c.gameObject.name : objectName;
+            set => objectName = value;
+        }
 
         static bool Dead(Object o) => o is null || o.destroyed;
         public static bool operator ==(Object a, Object b) => Dead(a) ? Dead(b) : !Dead(b) && ReferenceEquals(a, b);
