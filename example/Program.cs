@@ -62,7 +62,7 @@ Host.State("Boss: fallen; Finish shown, time stopped");
 public static class Host
 {
     public static GameObject Player => GameObject.FindWithTag("Player");
-    static GameObject Sword => Player.transform.GetChild(0).GetChild(0).GetComponentInChildren<swordAttack>().gameObject;
+    public static GameObject Sword => Player.transform.GetChild(0).GetChild(0).GetComponentInChildren<swordAttack>().gameObject;
 
     // Holds the movement axes toward the target until the player is within reach, then lets go.
     public static void WalkTo(Vector2 target, float reach)
@@ -119,5 +119,5 @@ public static class Host
             $" boss {(boss ? boss.GetComponent<Boss>().currentHealth.ToString("0.##") : "-")} Finish shown {((GameObject)Field(gm.GetComponent<GM>(), "nextLvlButton")).activeSelf} timeScale {Time.timeScale}");
     }
 
-    static object Field(object target, string name) => target?.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+    public static object Field(object target, string name) => target?.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
 }

@@ -33,11 +33,12 @@ public static class Scenes
     }
 
     // Adds a component and sets its serialized fields as the inspector does: name, value, name, value...
-    public static T Add<T>(GameObject gameObject, params object[] fields) where T : Component, new()
+    public static T Add<T>(GameObject gameObject, params object[] fields) where T : Component, new() => Set(gameObject.AddComponent<T>(), fields);
+
+    static T Set<T>(T target, object[] fields)
     {
-        T component = gameObject.AddComponent<T>();
-        for (int i = 0; i < fields.Length; i += 2) Engine.Set(component, (string)fields[i], fields[i + 1]);
-        return component;
+        for (int i = 0; i < fields.Length; i += 2) Engine.Set(target, (string)fields[i], fields[i + 1]);
+        return target;
     }
 
     public static GameObject Text(string name, GameObject parent = null, string text = "")
@@ -118,9 +119,8 @@ public static class Scenes
 
     static T Asset<T>(string name, params object[] fields) where T : ScriptableObject, new()
     {
-        T asset = ScriptableObject.CreateInstance<T>();
+        T asset = Set(ScriptableObject.CreateInstance<T>(), fields);
         asset.name = name;
-        for (int i = 0; i < fields.Length; i += 2) Engine.Set(asset, (string)fields[i], fields[i + 1]);
         return asset;
     }
 

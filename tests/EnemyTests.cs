@@ -13,9 +13,9 @@ public class EnemyTests : World
     {
         Level();
         GameObject enemy = Spawn("Enemy_WolfAlpha");
-        var sword = Sword.GetComponent<Collider2D>();
+        var sword = Host.Sword.GetComponent<Collider2D>();
         enemy.SendMessage("OnTriggerEnter2D", sword);
-        Assert.Equal(15f, Get<float>(enemy.GetComponent<Enemy_Stats>(), "currentHealth"));
+        Assert.Equal(15f, (float)Host.Field(enemy.GetComponent<Enemy_Stats>(), "currentHealth"));
         Assert.NotNull(GameObject.Find("Drop(Clone)"));
         Assert.Equal(50f, GameObject.Find("ExpBar").GetComponent<Slider>().value);
         enemy.SendMessage("OnTriggerEnter2D", sword);
@@ -160,7 +160,7 @@ public class EnemyTests : World
     public void J20_DiamondFliesAlongItsUpAndIsGoneAfterFiveSeconds()
     {
         Level();
-        var prefab = Get<GameObject>(Spawn("Enemy_TreantFighter").GetComponent<TreantFighterAttack>(), "diamond_attack");
+        var prefab = (GameObject)Host.Field(Spawn("Enemy_TreantFighter").GetComponent<TreantFighterAttack>(), "diamond_attack");
         GameObject diamond = Object.Instantiate(prefab, new Vector3(0f, 5f), Quaternion.Euler(0f, 0f, 90f));
         Engine.Step();
         Assert.Equal(new Vector3(-0.3f, 5f).ToString(), diamond.transform.position.ToString());

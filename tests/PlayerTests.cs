@@ -116,7 +116,7 @@ public class PlayerTests : World
     public void J12_SwordStrikeSpawnsTheHitEffectAndHidesTheSwordForItsCooldown()
     {
         Level();
-        GameObject sword = Sword;
+        GameObject sword = Host.Sword;
         Trigger(sword, Spawn("Enemy_WolfAlpha"));
         Assert.NotNull(GameObject.Find("Hit effect(Clone)"));
         Engine.Step(45);
@@ -150,7 +150,7 @@ public class PlayerTests : World
         GameObject wolf = Spawn("Enemy_WolfAquatic");
         wolf.transform.GetChild(1).gameObject.SendMessage("OnParticleCollision", Host.Player);
         Assert.Equal(91f, player.currentHealth, 3);
-        GameObject diamond = Object.Instantiate(Get<GameObject>(Spawn("Enemy_TreantFighter").GetComponent<TreantFighterAttack>(), "diamond_attack"));
+        GameObject diamond = Object.Instantiate((GameObject)Host.Field(Spawn("Enemy_TreantFighter").GetComponent<TreantFighterAttack>(), "diamond_attack"));
         Collide(diamond, Host.Player);
         Assert.Equal(82f, player.currentHealth, 3);
         Engine.Step();

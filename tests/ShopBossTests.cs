@@ -103,10 +103,10 @@ public class ShopBossTests : World
         Assert.Equal((12f, 1000f, 1000f), (stats.attack, stats.maxHealth, stats.currentHealth));
         Assert.Equal(8f - 6.4f * Time.deltaTime, boss.transform.position.y, 3);
         Assert.Equal("action/run", boss.GetComponent<Spine.Unity.SkeletonAnimation>().AnimationName);
-        Trigger(Sword, boss);
+        Trigger(Host.Sword, boss);
         Assert.Equal(997f, stats.currentHealth, 3);
         player.GetComponent<Player>().attack = 1f;
-        boss.SendMessage("OnTriggerEnter2D", Sword.GetComponent<Collider2D>());
+        boss.SendMessage("OnTriggerEnter2D", Host.Sword.GetComponent<Collider2D>());
         Assert.Equal(997f, stats.currentHealth, 3);
         Trigger(player, hand.GetChild(0).GetChild(0).gameObject);
         Assert.Equal(84.7f, player.GetComponent<Player>().currentHealth, 3);

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -37,10 +36,6 @@ public abstract class World
         return GameObject.Find(enemy + "(Clone)");
     }
 
-    protected static GameObject Sword => Host.Player.transform.GetChild(0).GetChild(0).GetChild(0).gameObject;
-
-    protected static T Get<T>(object target, string field) =>
-        (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
 
     // -1 when the object is turned 180° about y, 1 when not.
     protected static float Facing(GameObject g) => (g.transform.rotation * new Vector3(1f, 0f, 0f)).x;
