@@ -110,11 +110,11 @@ public static class Host
 
     public static void State(string step)
     {
-        Player player = Player ? Player.GetComponent<Player>() : null;
+        Player player = Player?.GetComponent<Player>();
         GameObject gm = GameObject.FindWithTag("GameController");
         GameObject boss = GameObject.FindWithTag("Boss");
-        Console.WriteLine($"== {step}\n   player {Player?.transform.position} camera {Camera.main.transform.position} health {player?.currentHealth:0.##}/{player?.maxHealth:0.##}" +
-            $" level {Field(player, "currentLevel")} attack {player?.attack:0.##} gems {Player?.GetComponent<PlayerCollector>().gemCount}" +
+        Console.WriteLine($"== {step}\n   player {player?.transform.position} camera {Camera.main.transform.position} health {player?.currentHealth:0.##}/{player?.maxHealth:0.##}" +
+            $" level {Field(player, "currentLevel")} attack {player?.attack:0.##} gems {player?.GetComponent<PlayerCollector>().gemCount}" +
             $" kills {gm.GetComponent<GM>().enemyKilled} phase {gm.GetComponent<EnemyGrade>().currentGradePhase}" +
             $" boss {(boss ? boss.GetComponent<Boss>().currentHealth.ToString("0.##") : "-")} Finish shown {((GameObject)Field(gm.GetComponent<GM>(), "nextLvlButton")).activeSelf} timeScale {Time.timeScale}");
     }
