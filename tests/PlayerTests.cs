@@ -106,10 +106,13 @@ public class PlayerTests : World
         Level();
         GameObject bow = Pickup("itemBow", 2);
         Input.PressKey("2");
+        Input.mousePosition = new Vector3(580f, 370f);
         Engine.Step();
         Input.PressMouseButton(0);
         Engine.Step();
-        Assert.Equal(bow.transform.position.ToString(), GameObject.Find("Arrow(Clone)").transform.position.ToString());
+        Transform arrow = GameObject.Find("Arrow(Clone)").transform;
+        Assert.Equal(bow.transform.position.ToString(), arrow.position.ToString());
+        Assert.Equal(Hand.transform.rotation.eulerAngles.z, arrow.rotation.eulerAngles.z, 2);
     }
 
     [Fact]

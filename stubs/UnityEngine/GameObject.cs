@@ -114,14 +114,19 @@ namespace UnityEngine
     public class Transform : Component
     {
         internal Vector3 local;
+        internal Quaternion localRotation = Quaternion.identity;
         internal Transform parentT;
         internal readonly List<Transform> children = new List<Transform>();
-        public Quaternion rotation = Quaternion.identity;
 
         public Vector3 position
         {
-            get => parentT is null ? local : parentT.position + local;
-            set => local = parentT is null ? value : value - parentT.position;
+            get => parentT is null ? local : parentT.position + parentT.rotation * local;
+            set => local = parentT is null ? value : Quaternion.Inverse(parentT.rotation) * (value - parentT.position);
+        }
+        public Quaternion rotation
+        {
+            get => parentT is null ? localRotation : parentT.rotation * localRotation;
+            set => localRotation = parentT is null ? value : Quaternion.Inverse(parentT.rotation) * value;
         }
         public Vector3 up => rotation * Vector3.up;
         public Transform parent { get => parentT; set => SetParent(value); }
@@ -131,10 +136,12 @@ namespace UnityEngine
         public void SetParent(Transform parent)
         {
             Vector3 world = position;
+            Quaternion turned = rotation;
             parentT?.children.Remove(this);
             parentT = parent;
             parent?.children.Add(this);
             position = world;
+            rotation = turned;
             Engine.Sync(gameObject);
         }
 

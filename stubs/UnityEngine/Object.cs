@@ -68,7 +68,7 @@ namespace UnityEngine
             copy.transform.parentT = parent;
             parent?.children.Add(copy.transform);
             copy.transform.local = source.transform.local;
-            copy.transform.rotation = source.transform.rotation;
+            copy.transform.localRotation = source.transform.localRotation;
             map[source] = copy;
             map[source.transform] = copy.transform;
             foreach (Component c in source.components.Where(c => !(c is Transform)))

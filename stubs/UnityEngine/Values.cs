@@ -64,9 +64,11 @@ namespace UnityEngine
             a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w,
             a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
 
+        internal static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
+
         public static Vector3 operator *(Quaternion q, Vector3 v)
         {
-            Quaternion r = q * new Quaternion(v.x, v.y, v.z, 0f) * new Quaternion(-q.x, -q.y, -q.z, q.w);
+            Quaternion r = q * new Quaternion(v.x, v.y, v.z, 0f) * Inverse(q);
             return new Vector3(r.x, r.y, r.z);
         }
 
