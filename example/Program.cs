@@ -23,7 +23,11 @@ Scenes.Collide(Host.Player, enemy);
 Host.State("Hit: the enemy touches the player");
 
 while (enemy) Host.Strike(enemy);
-Host.State("Sword: the enemy falls; loot, experience, level-up");
+Host.State("Sword: the enemy falls; loot and experience");
+
+Host.VisitShop(false);
+Host.ClearWave();
+Host.State("Next wave cleared; loot, experience, level-up");
 
 foreach (string loot in new[] { "Apple", "Gem" })
 {
@@ -47,10 +51,7 @@ Host.State("Shop: the great sword bought and picked up; the next wave spawns");
 
 while (!GameObject.FindWithTag("Boss"))
 {
-    for (enemy = GameObject.FindWithTag("Enemy"); enemy; enemy = GameObject.FindWithTag("Enemy"))
-    {
-        while (enemy) Host.Strike(enemy);
-    }
+    Host.ClearWave();
     Host.VisitShop(false);
     Host.State("Wave cleared; the shop visited again");
 }
@@ -86,6 +87,15 @@ public static class Host
         while (Player.transform.GetChild(0).GetChild(0).GetComponent<SwordCoroutine>().HandUnswitchable) Engine.Step();
         Scenes.Trigger(Sword, target);
         Engine.Step();
+    }
+
+    // Strikes each enemy left until none is.
+    public static void ClearWave()
+    {
+        for (GameObject enemy = GameObject.FindWithTag("Enemy"); enemy; enemy = GameObject.FindWithTag("Enemy"))
+        {
+            while (enemy) Strike(enemy);
+        }
     }
 
     // Enters the shop circle, buys the shop's sword and picks it up when asked, closes the shop and leaves.

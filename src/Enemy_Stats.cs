@@ -70,12 +70,15 @@ public class Enemy_Stats : MonoBehaviour
             PlayerAttackDam = other.gameObject.GetComponent<swordAttack>().PlayerAttackDam;
             // A hit deals the sword's damage plus the player attack value carried by the sword.
             TakeDamage(SwordDamage + PlayerAttackDam);
-            // Loot and experience are granted on every sword hit, not only when the enemy dies.
-            GetComponent<LootBag>().InstantiateLoot(transform.position);// call loot bag
+            // Loot and experience are granted once, on the hit that kills the enemy.
+            if (currentHealth <= 0)
+            {
+                GetComponent<LootBag>().InstantiateLoot(transform.position);// call loot bag
 
 
-            /*inform the exp*/
-            ExperienceManager.Instance.AddExperience(expAmount);
+                /*inform the exp*/
+                ExperienceManager.Instance.AddExperience(expAmount);
+            }
         }
     }
 

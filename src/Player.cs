@@ -76,9 +76,9 @@ public class Player : MonoBehaviour
     public void TakeDamage(float damage)
     {
         // Defence acts as a percentage reduction. With defence 10, damage is multiplied by 0.9, so
-        // a 20-point hit costs 18 health.
+        // a 20-point hit costs 18 health; from defence 100 up a hit costs nothing.
         damage *= (1 - defence / 100);
-        currentHealth -= damage;
+        currentHealth -= damage > 0 ? damage : 0;
         Instantiate(takeDamageFx, transform);
     }
 

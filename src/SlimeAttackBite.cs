@@ -6,6 +6,7 @@ public class SlimeAttackBite : MonoBehaviour
     private float attackDamage = 5f;
     [SerializeField]
     private float attackSpeed = 1f;
+    private float cooldown;
     
 
     // Start is called before the first frame update
@@ -17,14 +18,18 @@ public class SlimeAttackBite : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
+        if (cooldown > 0)
+        {
+            cooldown -= Time.deltaTime;
+        }
     }
 
     void OnCollisionStay2D(Collision2D other) {
-        if(other.gameObject.CompareTag("Player")){
-            // Applies attackDamage every physics step while touching, so damage grows with contact
-            // time.
+        if(other.gameObject.CompareTag("Player") && cooldown <= 0){
+            // One bite of attackDamage, then attackSpeed seconds before the next while contact
+            // lasts.
             other.gameObject.GetComponent<Player>().UpdateHealth(-attackDamage);
+            cooldown = attackSpeed;
         }
     }
 }

@@ -75,8 +75,8 @@ public class SlimeNormal : MonoBehaviour
 
     private void Enemy_attack()
     {
-        // The cooldown counts down every frame. It resets to attackRate only when the player is in
-        // range and the cooldown has reached zero.
+        // The cooldown counts down every frame. Only when the player is in range and the cooldown
+        // has reached zero does the slime attack and the cooldown reset to attackRate.
         if (cooldown > 0)
         {
             cooldown -= Time.deltaTime;
@@ -84,6 +84,7 @@ public class SlimeNormal : MonoBehaviour
 
         if (playerApproached && (cooldown <= 0))
         {
+            enemyAttack.Attack();
             cooldown = attackRate;
         }
     }

@@ -80,8 +80,8 @@ public class shopOpenClose : MonoBehaviour
                     //If boss
                     gm.GetComponent<GM>().spawnBoss();
                     // With 4 spawners, phase drops to 2, so the next exits spawn 2 and 1, then 3
-                    // and 2, then the boss again.
-                    gm.GetComponent<EnemyGrade>().currentGradePhase = enemySpawners.Count - 2;
+                    // and 2, then the boss again; with fewer than 2 it drops to 0.
+                    gm.GetComponent<EnemyGrade>().currentGradePhase = Mathf.Max(enemySpawners.Count - 2, 0);
                 }
             }
             shopNotOut = false;

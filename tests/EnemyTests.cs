@@ -9,16 +9,17 @@ using static Scenes;
 public class EnemyTests : World
 {
     [Fact]
-    public void J17_SwordHitsTakeSwordPlusAttackAndAKillAtZeroIsCounted()
+    public void J17_SwordHitsTakeSwordPlusAttackAndOnlyTheKillAtZeroGivesLootAndExperience()
     {
         Level();
         GameObject enemy = Spawn("Enemy_WolfAlpha");
         var sword = Host.Sword.GetComponent<Collider2D>();
+        var expBar = GameObject.Find("ExpBar").GetComponent<Slider>();
         enemy.SendMessage("OnTriggerEnter2D", sword);
         Assert.Equal(15f, (float)Host.Field(enemy.GetComponent<Enemy_Stats>(), "currentHealth"));
-        Assert.NotNull(GameObject.Find("Drop(Clone)"));
-        Assert.Equal(50f, GameObject.Find("ExpBar").GetComponent<Slider>().value);
+        Assert.Equal((true, 0f), (GameObject.Find("Drop(Clone)") == null, expBar.value));
         enemy.SendMessage("OnTriggerEnter2D", sword);
+        Assert.Equal((false, 50f), (GameObject.Find("Drop(Clone)") == null, expBar.value));
         Engine.Step();
         Assert.True(enemy == null);
         Assert.Equal(1, GameObject.FindWithTag("GameController").GetComponent<GM>().enemyKilled);

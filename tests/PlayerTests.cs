@@ -138,6 +138,9 @@ public class PlayerTests : World
         Trigger(player, enemy.transform.GetChild(0).gameObject);
         Assert.Equal(82f, player.GetComponent<Player>().currentHealth, 3);
         Assert.Equal("Damage effect(Clone)", player.transform.GetChild(2).name);
+        player.GetComponent<Player>().defence = 150f;
+        Trigger(player, enemy.transform.GetChild(0).gameObject);
+        Assert.Equal(82f, player.GetComponent<Player>().currentHealth, 3);
         var bar = player.transform.GetChild(1).GetChild(0).GetComponent<Slider>();
         float before = bar.value;
         Engine.Step();

@@ -101,7 +101,7 @@ public class SceneTests : World
     }
 
     [Fact]
-    public void J14_ContactBitesTakeHealthOnEveryCallWithoutDefence()
+    public void J14_ContactBitesTakeHealthOncePerIntervalWithoutDefence()
     {
         Scene(() =>
         {
@@ -112,17 +112,22 @@ public class SceneTests : World
             Add<SlimeAttackBite>(Obj("Biter"));
         });
         foreach (string biter in new[] { "Slime", "Biter", "Biter" }) Collide(GameObject.Find(biter), Host.Player, "OnCollisionStay2D");
-        Assert.Equal(35f, Host.Player.GetComponent<Player>().currentHealth);
+        Assert.Equal(40f, Host.Player.GetComponent<Player>().currentHealth);
+        Engine.Step(51);
+        foreach (string biter in new[] { "Slime", "Biter" }) Collide(GameObject.Find(biter), Host.Player, "OnCollisionStay2D");
+        Assert.Equal(30f, Host.Player.GetComponent<Player>().currentHealth);
     }
 
     [Fact]
-    public void J19_OlderSlimeNormalChasesAndFacesThePlayer()
+    public void J19_OlderSlimeNormalChasesFacesAndAttacksThePlayer()
     {
         Scene(() =>
         {
             Obj("Player", null, "Player", 5f);
             GameObject slime = Obj("Slime", null, "Enemy");
             Add<Spine.Unity.SkeletonAnimation>(slime);
+            Add<Animator>(slime);
+            Add<SlimeNormalAttack>(slime, "enemy_Stats", Add<Enemy_Stats>(slime));
             Add<SlimeNormal>(slime, "attackRange", 1f, "speed", 2f);
         });
         GameObject slime = GameObject.Find("Slime");
@@ -136,6 +141,7 @@ public class SceneTests : World
         Assert.Equal(stopped, slime.transform.position.x);
         Assert.InRange(5f - stopped, 0.96f, 1f);
         Assert.Equal(-1f, Facing(slime), 3);
+        Assert.Equal(new List<string> { "goosplit" }, slime.GetComponent<Animator>().triggers);
     }
 
     [Fact]

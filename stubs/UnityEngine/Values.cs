@@ -99,6 +99,7 @@ namespace UnityEngine
         public const float Deg2Rad = MathF.PI / 180f;
         public static float Atan2(float y, float x) => MathF.Atan2(y, x);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
+        public static int Max(int a, int b) => Math.Max(a, b);
     }
 
     public static class Random
