@@ -8,13 +8,13 @@ public class DryadMageAttack : MonoBehaviour
     [SerializeField] Enemy_Stats enemy_Stats;
     [SerializeField] GameObject upSpark;
     Vector2 truePosition;
-    float floatNumberMemory;
+    float savedSpeed;
     // Start is called before the first frame update
     void Start()
     {
         skeletonAnimation = GetComponent<SkeletonAnimation>();
         animator = GetComponent<Animator>();
-        floatNumberMemory = enemy_Stats.speed;
+        savedSpeed = enemy_Stats.speed;
         // Captures the starting world position of this object's origin.
         truePosition = transform.TransformPoint(0f, 0f, 0f);
     }
@@ -34,7 +34,7 @@ public class DryadMageAttack : MonoBehaviour
     void idle()
     {
         // Restores the speed saved in Start after an attack.
-        enemy_Stats.speed = floatNumberMemory;
+        enemy_Stats.speed = savedSpeed;
         skeletonAnimation.loop = true;
         skeletonAnimation.AnimationName = "action/idle/normal";
     }

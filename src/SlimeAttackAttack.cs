@@ -6,14 +6,14 @@ public class SlimeAttackAttack : MonoBehaviour
     [SerializeField] Enemy_Stats enemy_Stats;
     SkeletonAnimation skeletonAnimation;
     Animator animator;
-    float tempFloat;
+    float savedSpeed;
     // Start is called before the first frame update
     void Start()
     {
         skeletonAnimation = GetComponent<SkeletonAnimation>();
         animator = GetComponent<Animator>();
         // Speed is saved before any attack zeroes it, so Idle can restore it.
-        tempFloat = enemy_Stats.speed;
+        savedSpeed = enemy_Stats.speed;
     }
 
     public void Attack()
@@ -36,7 +36,7 @@ public class SlimeAttackAttack : MonoBehaviour
     /// </summary>
     void Idle()
     {
-        enemy_Stats.speed = tempFloat;
+        enemy_Stats.speed = savedSpeed;
         skeletonAnimation.loop = true;
         skeletonAnimation.AnimationName = "action/idle";
     }

@@ -6,14 +6,14 @@ public class SlimeFusionAttack : MonoBehaviour
     SkeletonAnimation skeletonAnimation;
     Animator animator;
     [SerializeField] Enemy_Stats enemy_Stats;
-    float floatNumberMemory;
+    float savedSpeed;
     // Start is called before the first frame update
     void Start()
     {
         skeletonAnimation = GetComponent<SkeletonAnimation>();
         animator = GetComponent<Animator>();
         // Speed is captured at start so idle can restore it after an attack sets it to zero.
-        floatNumberMemory = enemy_Stats.speed;
+        savedSpeed = enemy_Stats.speed;
     }
 
     public void Attack()
@@ -33,7 +33,7 @@ public class SlimeFusionAttack : MonoBehaviour
     void idle()
     {
         // Restores the speed captured in Start, letting the enemy move again.
-        enemy_Stats.speed = floatNumberMemory;
+        enemy_Stats.speed = savedSpeed;
         skeletonAnimation.loop = true;
         skeletonAnimation.AnimationName = "action/idle/normal";
     }

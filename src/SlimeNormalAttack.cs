@@ -7,14 +7,14 @@ public class SlimeNormalAttack : MonoBehaviour
     Animator animator;
     [SerializeField] ParticleSystem gooExplode;
     [SerializeField] Enemy_Stats enemy_Stats;
-    float tempFloat;
+    float savedSpeed;
     // Start is called before the first frame update
     void Start()
     {
         skeletonAnimation = GetComponent<SkeletonAnimation>();
         animator = GetComponent<Animator>();
         // Saved speed is restored by Idle after the attack zeroes it.
-        tempFloat = enemy_Stats.speed;
+        savedSpeed = enemy_Stats.speed;
     }
 
     public void Attack()
@@ -36,7 +36,7 @@ public class SlimeNormalAttack : MonoBehaviour
     /// </summary>
     void Idle()
     {
-        enemy_Stats.speed = tempFloat;
+        enemy_Stats.speed = savedSpeed;
         skeletonAnimation.loop = true;
         skeletonAnimation.AnimationName = "action/idle/normal";
     }

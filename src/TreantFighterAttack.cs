@@ -8,7 +8,7 @@ public class TreantFighterAttack : MonoBehaviour
     Animator animator;
     [SerializeField] Enemy_Stats enemy_Stats;
     [SerializeField] Enemy_TreantFighter enemy_TreantFighter;
-    float floatNumberMemory;
+    float savedSpeed;
     /// <summary>
     /// Blocks new attacks until idle runs at the end of the current one.
     /// </summary>
@@ -18,7 +18,7 @@ public class TreantFighterAttack : MonoBehaviour
     {
         skeletonAnimation = GetComponent<SkeletonAnimation>();
         animator = GetComponent<Animator>();
-        floatNumberMemory = enemy_Stats.speed;
+        savedSpeed = enemy_Stats.speed;
     }
 
     public void Attack()
@@ -69,7 +69,7 @@ public class TreantFighterAttack : MonoBehaviour
     /// </summary>
     void idle()
     {
-        enemy_Stats.speed = floatNumberMemory;
+        enemy_Stats.speed = savedSpeed;
         skeletonAnimation.loop = true;
         skeletonAnimation.AnimationName = "action/idle/normal";
         idling = true;

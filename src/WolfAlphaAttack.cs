@@ -6,14 +6,14 @@ public class WolfAlphaAttack : MonoBehaviour
     SkeletonAnimation skeletonAnimation;
     Animator animator;
     [SerializeField] Enemy_Stats enemy_Stats;
-    float floatNumberMemory;
+    float savedSpeed;
     // Start is called before the first frame update
     void Start()
     {
         skeletonAnimation = GetComponent<SkeletonAnimation>();
         animator = GetComponent<Animator>();
         // Saved before any attack zeroes speed, so idle can restore it.
-        floatNumberMemory = enemy_Stats.speed;
+        savedSpeed = enemy_Stats.speed;
     }
 
     public void Attack()
@@ -35,7 +35,7 @@ public class WolfAlphaAttack : MonoBehaviour
     /// </summary>
     void idle()
     {
-        enemy_Stats.speed = floatNumberMemory;
+        enemy_Stats.speed = savedSpeed;
         skeletonAnimation.loop = true;
         skeletonAnimation.AnimationName = "action/idle/normal";
     }

@@ -8,7 +8,7 @@ public class WolfAquaticAttack : MonoBehaviour
     Enemy_WolfAquatic enemy_WolfAquatic;
     [SerializeField] Enemy_Stats enemy_Stats;
     [SerializeField] ParticleSystem bullet;
-    float floatNumberMemory;
+    float savedSpeed;
     // Start is called before the first frame update
     void Start()
     {
@@ -16,7 +16,7 @@ public class WolfAquaticAttack : MonoBehaviour
         animator = GetComponent<Animator>();
         enemy_WolfAquatic = GetComponent<Enemy_WolfAquatic>();
         // Saved before cast zeroes speed, so idle can restore it.
-        floatNumberMemory = enemy_Stats.speed;
+        savedSpeed = enemy_Stats.speed;
     }
 
     public void Attack()
@@ -38,7 +38,7 @@ public class WolfAquaticAttack : MonoBehaviour
     /// </summary>
     void idle()
     {
-        enemy_Stats.speed = floatNumberMemory;
+        enemy_Stats.speed = savedSpeed;
         skeletonAnimation.loop = true;
         skeletonAnimation.AnimationName = "action/idle/normal";
     }

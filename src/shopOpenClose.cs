@@ -16,7 +16,7 @@ public class shopOpenClose : MonoBehaviour
     [SerializeField]
     private GameObject thePoint;
     public List<GameObject> enemySpawners = new List<GameObject>();
-    private float tempFloat;
+    private float savedSpeed;
     private bool toGetThePoint;
     private bool shopNotOut;
     // Start is called before the first frame update
@@ -98,13 +98,13 @@ public class shopOpenClose : MonoBehaviour
         shopUI.transform.GetChild(0).gameObject.SetActive(true);
         shopUI.transform.GetChild(2).gameObject.SetActive(true);
         // ShopClose restores this saved value; closing with no prior open would set speed to 0.
-        tempFloat = player.GetComponent<PlayerMovement>().speed;
+        savedSpeed = player.GetComponent<PlayerMovement>().speed;
         player.GetComponent<PlayerMovement>().speed = 0f;
     }
 
     //Is assigned in the button under the shop
     public void ShopClose(){
-        player.GetComponent<PlayerMovement>().speed = tempFloat;
+        player.GetComponent<PlayerMovement>().speed = savedSpeed;
         shopUI.transform.GetChild(0).gameObject.SetActive(false);
         shopUI.transform.GetChild(2).gameObject.SetActive(false);
         toGetThePoint = false;
