@@ -4,7 +4,7 @@ public class ExperienceManager : MonoBehaviour
 {
     public static ExperienceManager Instance;
 
-    public event ExperienceChangeHandler OnExperienceChance;
+    public event ExperienceChangeHandler OnExperienceChange;
 
     private void Awake()
     {
@@ -25,7 +25,7 @@ public class ExperienceManager : MonoBehaviour
     public void AddExperience(float amount)
     {
         // Notify the Player script about the experience change
-        OnExperienceChance?.Invoke(amount); // ?  - this is how you can trigger the handler without taking all the subscriptions null handlers
+        OnExperienceChange?.Invoke(amount); // ?  - this is how you can trigger the handler without taking all the subscriptions null handlers
     }
 
     public delegate void ExperienceChangeHandler(float amount); //assigning event handlers to subs

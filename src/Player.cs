@@ -129,12 +129,12 @@ public class Player : MonoBehaviour
     {
         // Subscribing in OnEnable and unsubscribing in OnDisable keeps the handler registered only
         // while this object is active.
-        ExperienceManager.Instance.OnExperienceChance += HandleExperienceChange;
+        ExperienceManager.Instance.OnExperienceChange += HandleExperienceChange;
     }
 
     private void OnDisable()
     {
-        ExperienceManager.Instance.OnExperienceChance -= HandleExperienceChange;
+        ExperienceManager.Instance.OnExperienceChange -= HandleExperienceChange;
     }
 
     private void HandleExperienceChange(float newExperience) // update the exp bar in EXPBar
