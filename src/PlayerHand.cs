@@ -14,8 +14,8 @@ public class PlayerHand : MonoBehaviour
     [SerializeField]
     private GameObject hand;
 
-    private GameObject hand1;
-    private GameObject hand2;
+    private GameObject swordSlot;
+    private GameObject bowSlot;
 
     [SerializeField]
     private Player Player;
@@ -34,12 +34,12 @@ public class PlayerHand : MonoBehaviour
         // Switching is blocked while the sword cooldown has the sword hidden.
         if(!hand.transform.GetChild(0).GetComponent<SwordCoroutine>().HandUnswitchable){
             if(Input.GetKeyDown("1")){
-            hand1.SetActive(true);
-            hand2.SetActive(false);
+            swordSlot.SetActive(true);
+            bowSlot.SetActive(false);
             }
             if(Input.GetKeyDown("2")){
-                hand1.SetActive(false);
-                hand2.SetActive(true);
+                swordSlot.SetActive(false);
+                bowSlot.SetActive(true);
             }
         }
         
@@ -62,8 +62,8 @@ public class PlayerHand : MonoBehaviour
         Player = GetComponent<Player>();
         PlayerAttack = Player.attack;
 
-        hand1 = hand.transform.GetChild(0).gameObject;
-        hand2 = hand.transform.GetChild(1).gameObject;
+        swordSlot = hand.transform.GetChild(0).gameObject;
+        bowSlot = hand.transform.GetChild(1).gameObject;
     }
 
     // Update is called once per frame
@@ -79,13 +79,13 @@ public class PlayerHand : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D item){
         if(item.gameObject.CompareTag("itemBow")){
             if(CompareGrade(item.gameObject,1)){
-                Destroy(hand2.transform.GetChild(0).gameObject);
+                Destroy(bowSlot.transform.GetChild(0).gameObject);
 
                 enableRotateHand = false;
                 // Rotation is zeroed before parenting so the fixed offset below applies in the
                 // hand's unrotated frame.
                 hand.transform.rotation = Quaternion.Euler(new Vector3(0f,0f,0f));
-                item.gameObject.transform.SetParent(hand2.transform);
+                item.gameObject.transform.SetParent(bowSlot.transform);
                 item.gameObject.transform.position = new Vector2(hand.transform.position.x-1.01f,hand.transform.position.y - 0.02f);
                 enableRotateHand = true;
 
@@ -98,12 +98,12 @@ public class PlayerHand : MonoBehaviour
             }
         }else if(item.gameObject.CompareTag("itemSword")){
             if(CompareGrade(item.gameObject,0)){
-                Destroy(hand1.transform.GetChild(0).gameObject);
+                Destroy(swordSlot.transform.GetChild(0).gameObject);
 
                 enableRotateHand = false;
                 
                 hand.transform.rotation = Quaternion.Euler(new Vector3(0f,0f,0f));
-                item.gameObject.transform.SetParent(hand1.transform);
+                item.gameObject.transform.SetParent(swordSlot.transform);
                 item.gameObject.transform.position = new Vector2(hand.transform.position.x-1.5f,hand.transform.position.y - 0.02f);
 
                 enableRotateHand = true;

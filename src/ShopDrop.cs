@@ -28,9 +28,9 @@ public class ShopDrop : MonoBehaviour
     public bool canBuy(){
         int price = int.Parse(priceText.GetComponent<TextMeshProUGUI>().text);
         if(FindFirstObjectByType<PlayerCollector>().gemCount >= price){
-                var temp = FindFirstObjectByType<PlayerCollector>();
-                temp.gemCount -= price;
-                temp.UpdateGem();
+                var playerCollector = FindFirstObjectByType<PlayerCollector>();
+                playerCollector.gemCount -= price;
+                playerCollector.UpdateGem();
                 return true;
         }
         return false;
