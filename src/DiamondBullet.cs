@@ -21,8 +21,7 @@ public class DiamondBullet : MonoBehaviour
     void OnCollisionEnter2D(Collision2D other)
     {
         if (other.gameObject.tag == "Player") {
-            GameObject player = other.gameObject;
-            player.GetComponent<Player>().TakeDamage(Damage);
+            other.gameObject.GetComponent<Player>().TakeDamage(Damage);
         }
          // Any collision destroys the bullet, whether it hit the player or not.
          Destroy(gameObject);

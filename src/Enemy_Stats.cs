@@ -42,13 +42,10 @@ public class Enemy_Stats : MonoBehaviour
         // Check if the enemy's health has reached or fallen below zero
         if (currentHealth <= 0)
         {
-            Vector3 currentpos = transform.position;
-            Quaternion quad = Quaternion.identity;
-
             // Destroy the enemy object
             Destroy(gameObject);
             // The death effect spawns where the enemy stood and is removed after 3 seconds.
-            Destroy(Instantiate(EnemyDeadPrefab, currentpos, quad), 3f);
+            Destroy(Instantiate(EnemyDeadPrefab, transform.position, Quaternion.identity), 3f);
 
             GM gameController = GameObject.FindWithTag("GameController").GetComponent<GM>();
 

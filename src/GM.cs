@@ -59,8 +59,7 @@ public class GM : MonoBehaviour
     {
         // The boss is a clone of the live player object, so it copies the player's current setup.
         bossPrefab = GameObject.FindWithTag("Player");
-        Vector3 pos = transform.position;
-        GameObject boss = Instantiate(bossPrefab, pos, Quaternion.identity);
+        GameObject boss = Instantiate(bossPrefab, transform.position, Quaternion.identity);
 
         PlayerMovement pm = boss.GetComponent<PlayerMovement>();
         PlayerHand ph = boss.GetComponent<PlayerHand>();
@@ -102,7 +101,7 @@ public class GM : MonoBehaviour
         boss.AddComponent<BossState>(); // add stats of boss
         boss.AddComponent<BossHand>(); // add boss rotation hand
         boss.AddComponent<GetBossStatsToPushToSlider>(); // add boss health bar
-        boss.gameObject.tag = "Boss"; // add a tag to let us easy to delete the boss
+        boss.tag = "Boss"; // add a tag to let us easy to delete the boss
 
         // This tag makes Player's trigger handler treat the clone's weapon as a boss attack. As a
         // trigger, it reports overlaps instead of blocking movement.

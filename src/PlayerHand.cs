@@ -50,7 +50,7 @@ public class PlayerHand : MonoBehaviour
     /// lose. Slot n must already hold a weapon.
     /// </summary>
     private bool CompareGrade(GameObject item,int n){
-        if(item.GetComponent<ItemGrade>().grade > hand.transform.GetChild(n).transform.GetChild(0).gameObject.GetComponent<ItemGrade>().grade){
+        if(item.GetComponent<ItemGrade>().grade > hand.transform.GetChild(n).GetChild(0).gameObject.GetComponent<ItemGrade>().grade){
             return true;
         }
         return false;
@@ -84,7 +84,7 @@ public class PlayerHand : MonoBehaviour
                 enableRotateHand = false;
                 // Rotation is zeroed before parenting so the fixed offset below applies in the
                 // hand's unrotated frame.
-                hand.transform.rotation = Quaternion.Euler(new Vector3(0f,0f,0f));
+                hand.transform.rotation = Quaternion.identity;
                 item.gameObject.transform.SetParent(bowSlot.transform);
                 item.gameObject.transform.position = new Vector2(hand.transform.position.x-1.01f,hand.transform.position.y - 0.02f);
                 enableRotateHand = true;
@@ -102,7 +102,7 @@ public class PlayerHand : MonoBehaviour
 
                 enableRotateHand = false;
                 
-                hand.transform.rotation = Quaternion.Euler(new Vector3(0f,0f,0f));
+                hand.transform.rotation = Quaternion.identity;
                 item.gameObject.transform.SetParent(swordSlot.transform);
                 item.gameObject.transform.position = new Vector2(hand.transform.position.x-1.5f,hand.transform.position.y - 0.02f);
 

@@ -12,9 +12,7 @@ public class SpawnerPlayerScript : MonoBehaviour
         {
             // Every prefab in the list can be picked, since the upper bound is exclusive.
             int randomIndex = Random.Range(0, playerPrefabs.Count);
-            Vector3 spawnPosition = transform.position;
-            Quaternion spawnRotation = Quaternion.identity;
-            Instantiate(playerPrefabs[randomIndex], spawnPosition, spawnRotation);
+            Instantiate(playerPrefabs[randomIndex], transform.position, Quaternion.identity);
             // playerSpawned stays false when the list is empty.
             playerSpawned = true;
         }

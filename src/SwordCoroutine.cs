@@ -13,12 +13,11 @@ public class SwordCoroutine : MonoBehaviour
     /// Each overlapping call re-shows the first child when its own wait ends.
     /// </summary>
     IEnumerator SwordCooldown(float second){
-        float actualSecond = second;
         GameObject sword = transform.GetChild(0).gameObject;
         HandUnswitchable = true;
         sword.SetActive(false);
         
-        yield return new WaitForSeconds(actualSecond);
+        yield return new WaitForSeconds(second);
 
         HandUnswitchable = false;
 

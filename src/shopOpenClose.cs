@@ -63,13 +63,13 @@ public class shopOpenClose : MonoBehaviour
                 if(gm.GetComponent<EnemyGrade>().currentGradePhase < enemySpawners.Count){
                     // if the number of group is less than current spawn level.
                     //Spawn the next level.
-                    enemySpawners[gm.GetComponent<EnemyGrade>().currentGradePhase].gameObject.GetComponent<spawnerEnemyScript>().Spawn();
+                    enemySpawners[gm.GetComponent<EnemyGrade>().currentGradePhase].GetComponent<spawnerEnemyScript>().Spawn();
 
                     //Spawn previous level. Still a debug for lag
                     try{
                         // At phase 0 this index is -1; the exception is caught, so only one
                         // spawner runs.
-                        enemySpawners[gm.GetComponent<EnemyGrade>().currentGradePhase-1].gameObject.GetComponent<spawnerEnemyScript>().Spawn();    
+                        enemySpawners[gm.GetComponent<EnemyGrade>().currentGradePhase-1].GetComponent<spawnerEnemyScript>().Spawn();    
                     }catch(System.Exception e){
                         Debug.LogException(e,this);
                     }

@@ -9,10 +9,8 @@ public class spawnerEnemyScript : MonoBehaviour
 
     public void Spawn()
     {
-        Vector3 currentpos = transform.position;
-        Quaternion quad = Quaternion.identity;
         // Each call spawns one enemy at the spawner's position with no rotation.
-        Instantiate(enemyPrefabs, currentpos, quad);
+        Instantiate(enemyPrefabs, transform.position, Quaternion.identity);
     }
 
 }
