@@ -1,4 +1,3 @@
-using System.Runtime.InteropServices.ComTypes;
 using UnityEngine;
 
 [CreateAssetMenu(fileName = "Bag", menuName = "Items/Bag" ,order = 1)]

@@ -1,6 +1,4 @@
 using System;
-using System.Timers;
-using System.Xml.Serialization;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
