@@ -18,7 +18,7 @@ public class shopOpenClose : MonoBehaviour
     public List<GameObject> enemySpawners = new List<GameObject>();
     private float savedSpeed;
     private bool toGetThePoint;
-    private bool shopNotOut;
+    private bool shopOpened;
     // Start is called before the first frame update
     void Start()
     {
@@ -48,7 +48,7 @@ public class shopOpenClose : MonoBehaviour
             if(EnemyCleared()){
                 toGetThePoint = true;
                 ShopOpen();
-                shopNotOut = true;
+                shopOpened = true;
             }else{
                 // Child 1 is the message box shown while enemies remain.
                 shopUI.transform.GetChild(1).gameObject.SetActive(true);
@@ -58,7 +58,7 @@ public class shopOpenClose : MonoBehaviour
     private void OnTriggerExit2D(Collider2D other){
         if(other.CompareTag("Player")){
             // Waves advance only if the shop actually opened on this visit.
-            if(shopNotOut){
+            if(shopOpened){
                 //Enemy grade check
                 if(gm.GetComponent<EnemyGrade>().currentGradePhase < enemySpawners.Count){
                     // if the number of group is less than current spawn level.
@@ -84,7 +84,7 @@ public class shopOpenClose : MonoBehaviour
                     gm.GetComponent<EnemyGrade>().currentGradePhase = Mathf.Max(enemySpawners.Count - 2, 0);
                 }
             }
-            shopNotOut = false;
+            shopOpened = false;
             shopUI.transform.GetChild(1).gameObject.SetActive(false);
         }
     }
