@@ -9,7 +9,7 @@ using static Scenes;
 public class EnemyTests : World
 {
     [Fact]
-    public void J17_SwordHitsTakeSwordPlusAttackAndOnlyTheKillAtZeroGivesLootAndExperience()
+    public void SwordHitsTakeSwordPlusAttackAndOnlyTheKillAtZeroGivesLootAndExperience()
     {
         Level();
         GameObject enemy = Spawn("Enemy_WolfAlpha");
@@ -29,7 +29,7 @@ public class EnemyTests : World
     }
 
     [Fact]
-    public void J18_OneRollDropsAnEvenPickOfTheEntriesItQualifies()
+    public void OneRollDropsAnEvenPickOfTheEntriesItQualifies()
     {
         Scene(() =>
         {
@@ -61,7 +61,7 @@ public class EnemyTests : World
     [InlineData("Enemy_WolfAlpha", "scratch", "attack/melee/scratch-attack", "idle", "action/idle/normal", "action/move-forward")]
     [InlineData("Enemy_WolfAquatic", "spray", "defense/high-cast", "idle", "action/idle/normal", "action/move-forward")]
     [InlineData("Enemy_TreantFighter", "smash", "attack/melee/normal-attack", "idle", "action/idle/normal", "action/move-forward")]
-    public void J19_EnemiesChaseFaceAttackInRangeAndIdleOnTheEvent(string type, string trigger, string attack, string idleEvent, string idle, string move)
+    public void EnemiesChaseFaceAttackInRangeAndIdleOnTheEvent(string type, string trigger, string attack, string idleEvent, string idle, string move)
     {
         Level();
         GameObject enemy = Spawn(type);
@@ -80,7 +80,7 @@ public class EnemyTests : World
     }
 
     [Fact]
-    public void J19_TreantCastsADiamondAtThePlayerOneTimeInFiveAndWaitsForIdle()
+    public void TreantCastsADiamondAtThePlayerOneTimeInFiveAndWaitsForIdle()
     {
         GameObject player = Level();
         GameObject treant = Spawn("Enemy_TreantFighter");
@@ -107,7 +107,7 @@ public class EnemyTests : World
     }
 
     [Fact]
-    public void J19_DryadPatrolsItsWaypointsInALoopAndCastsASparkAbove()
+    public void DryadPatrolsItsWaypointsInALoopAndCastsASparkAbove()
     {
         GameObject player = Level();
         GameObject dryad = Spawn("Enemy_DryadMage");
@@ -126,7 +126,7 @@ public class EnemyTests : World
     }
 
     [Fact]
-    public void J19_AnimationEventsPlayTheGooAndSprayParticles()
+    public void AnimationEventsPlayTheGooAndSprayParticles()
     {
         Level();
         GameObject slime = Spawn("Enemy_SlimeNormal"), wolf = Spawn("Enemy_WolfAquatic");
@@ -158,7 +158,7 @@ public class EnemyTests : World
     }
 
     [Fact]
-    public void J20_DiamondFliesAlongItsUpAndIsGoneAfterFiveSeconds()
+    public void DiamondFliesAlongItsUpAndIsGoneAfterFiveSeconds()
     {
         Level();
         var prefab = (GameObject)Host.Field(Spawn("Enemy_TreantFighter").GetComponent<TreantFighterAttack>(), "diamond_attack");
@@ -170,7 +170,7 @@ public class EnemyTests : World
     }
 
     [Fact]
-    public void J21_SpawnerPutsOneEnemyAtItsPosition()
+    public void SpawnerPutsOneEnemyAtItsPosition()
     {
         Level();
         GameObject spawner = GameObject.Find("Enemy_WolfAlpha spawner");

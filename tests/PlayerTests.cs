@@ -11,7 +11,7 @@ public class PlayerTests : World
     static GameObject Hand => Host.Player.transform.GetChild(0).gameObject;
 
     [Fact]
-    public void J6_SpawnerPutsThePlayerAtItsPosition()
+    public void SpawnerPutsThePlayerAtItsPosition()
     {
         GameObject player = Level();
         Assert.Equal("Player(Clone)", player.name);
@@ -20,7 +20,7 @@ public class PlayerTests : World
     }
 
     [Fact]
-    public void J7_AxesMoveThePlayerAnimateAndTurnOnEachHorizontalChange()
+    public void AxesMoveThePlayerAnimateAndTurnOnEachHorizontalChange()
     {
         GameObject player = Level();
         var skeleton = player.GetComponent<SkeletonAnimation>();
@@ -44,7 +44,7 @@ public class PlayerTests : World
     }
 
     [Fact]
-    public void J8_CameraFollowsInsideItsBoundsAndHoldsOutside()
+    public void CameraFollowsInsideItsBoundsAndHoldsOutside()
     {
         GameObject player = Level();
         Transform camera = Camera.main.transform;
@@ -57,7 +57,7 @@ public class PlayerTests : World
     }
 
     [Fact]
-    public void J9_HandAimsAtTheMouseAndKeysSwitchWeaponsUnlessTheSwordCoolsDown()
+    public void HandAimsAtTheMouseAndKeysSwitchWeaponsUnlessTheSwordCoolsDown()
     {
         Level();
         Input.mousePosition = new Vector3(580f, 370f);
@@ -87,7 +87,7 @@ public class PlayerTests : World
     }
 
     [Fact]
-    public void J10_OnlyAStrictlyHigherGradeReplacesTheHeldWeapon()
+    public void OnlyAStrictlyHigherGradeReplacesTheHeldWeapon()
     {
         Level();
         GameObject bow = Pickup("itemBow", 2);
@@ -101,7 +101,7 @@ public class PlayerTests : World
     }
 
     [Fact]
-    public void J11_HeldBowShootsAnArrowOnLeftClick()
+    public void HeldBowShootsAnArrowOnLeftClick()
     {
         Level();
         GameObject bow = Pickup("itemBow", 2);
@@ -116,7 +116,7 @@ public class PlayerTests : World
     }
 
     [Fact]
-    public void J12_SwordStrikeSpawnsTheHitEffectAndHidesTheSwordForItsCooldown()
+    public void SwordStrikeSpawnsTheHitEffectAndHidesTheSwordForItsCooldown()
     {
         Level();
         GameObject sword = Host.Sword;
@@ -130,7 +130,7 @@ public class PlayerTests : World
     }
 
     [Fact]
-    public void J13_EnemyAttackHitsLessDefenceAndTheBarFollows()
+    public void EnemyAttackHitsLessDefenceAndTheBarFollows()
     {
         GameObject player = Level();
         GameObject enemy = Spawn("Enemy_WolfAlpha");
@@ -148,7 +148,7 @@ public class PlayerTests : World
     }
 
     [Fact]
-    public void J13_EveryOtherDamageSourceAlsoAppliesDefence()
+    public void EveryOtherDamageSourceAlsoAppliesDefence()
     {
         var player = Level().GetComponent<Player>();
         Collide(Host.Player, Spawn("Enemy_WolfAlpha"));
@@ -164,7 +164,7 @@ public class PlayerTests : World
     }
 
     [Fact]
-    public void J15_HealthBelowZeroEndsTheGameButZeroDoesNot()
+    public void HealthBelowZeroEndsTheGameButZeroDoesNot()
     {
         var player = Level().GetComponent<Player>();
         player.currentHealth = 0f;
@@ -177,7 +177,7 @@ public class PlayerTests : World
     }
 
     [Fact]
-    public void J16_ExperienceFillsTheBarAndLevelsUpByTenPercent()
+    public void ExperienceFillsTheBarAndLevelsUpByTenPercent()
     {
         var player = Level().GetComponent<Player>();
         var bar = GameObject.Find("ExpBar").GetComponent<Slider>();
@@ -191,7 +191,7 @@ public class PlayerTests : World
     }
 
     [Fact]
-    public void J24_TheStartingBagHasThirtySlotsAndFillsTheFirstEmpty()
+    public void TheStartingBagHasThirtySlotsAndFillsTheFirstEmpty()
     {
         Level();
         Transform bag = GameObject.Find("Inventory").transform.GetChild(0);
@@ -206,7 +206,7 @@ public class PlayerTests : World
     }
 
     [Fact]
-    public void J25_PickupsAreCountedAndApplesGoToTheBag()
+    public void PickupsAreCountedAndApplesGoToTheBag()
     {
         GameObject player = Level();
         foreach (string tag in new[] { "Apple", "Gem" }) Trigger(player, Add<BoxCollider2D>(Obj(tag, null, tag)).gameObject);
@@ -219,7 +219,7 @@ public class PlayerTests : World
     }
 
     [Fact]
-    public void J26_AnAppleEatenFromItsSlotHealsAndEmptiesIt()
+    public void AnAppleEatenFromItsSlotHealsAndEmptiesIt()
     {
         var player = Level().GetComponent<Player>();
         GameObject.Find("Bag(Clone)").GetComponent<BagScript>().AddItem(Object.Instantiate(InventoryScript.MyInstance.items[1]));
@@ -231,7 +231,7 @@ public class PlayerTests : World
     }
 
     [Fact]
-    public void J27_TabTogglesTheBagAndEscapeTheRefreshedStats()
+    public void TabTogglesTheBagAndEscapeTheRefreshedStats()
     {
         Level();
         var bag = GameObject.Find("Bag(Clone)").GetComponent<CanvasGroup>();

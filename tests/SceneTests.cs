@@ -11,7 +11,7 @@ using static Scenes;
 public class SceneTests : World
 {
     [Fact]
-    public void J1_MenuAndInstructionButtonsLoadByBuildIndex()
+    public void MenuAndInstructionButtonsLoadByBuildIndex()
     {
         SceneManager.LoadScene(0);
         GameObject.Find("Start button").GetComponent<ClickButton>().StartGame();
@@ -27,7 +27,7 @@ public class SceneTests : World
     [Theory]
     [InlineData(125, "2:5")]
     [InlineData(3725, "1:2:5")]
-    public void J2_SummaryShowsScoreCoinsAndUnpaddedTime(int seconds, string time)
+    public void SummaryShowsScoreCoinsAndUnpaddedTime(int seconds, string time)
     {
         Scene(() => Add<Summary>(Obj("Summary"), "playerScore", 40, "playerTime", seconds, "playerCoins", 7,
             "scoreText", Add<TextMeshProUGUI>(Obj("Score")), "timeText", Add<TextMeshProUGUI>(Obj("Time")), "coinsText", Add<TextMeshProUGUI>(Obj("Coins"))));
@@ -38,7 +38,7 @@ public class SceneTests : World
     }
 
     [Fact]
-    public void J3_DropdownSampleShowsSelectionOrError()
+    public void DropdownSampleShowsSelectionOrError()
     {
         Scene(() => Add<DropdownSample>(Obj("Sample"), "dropdownWithoutPlaceholder", Add<TMP_Dropdown>(Obj("A"), "value", 2),
             "dropdownWithPlaceholder", Add<TMP_Dropdown>(Obj("B"), "value", 1), "text", Add<TextMeshProUGUI>(Obj("Text"))));
@@ -51,7 +51,7 @@ public class SceneTests : World
     }
 
     [Fact]
-    public void J4_AudioSettingsSetVolumeAndMoveTheStick()
+    public void AudioSettingsSetVolumeAndMoveTheStick()
     {
         Scene(() =>
         {
@@ -75,7 +75,7 @@ public class SceneTests : World
     }
 
     [Fact]
-    public void J5_ClicksInsideOneSecondUnlockTheAchievementAndTheCountRestarts()
+    public void ClicksInsideOneSecondUnlockTheAchievementAndTheCountRestarts()
     {
         Scene(() => Add<AchievementSys>(Obj("Achievements"), "playerCPS", 2));
         string log = Log(() =>
@@ -93,7 +93,7 @@ public class SceneTests : World
     }
 
     [Fact]
-    public void J6_EmptySpawnerListLogsAnErrorAndSpawnsNothing()
+    public void EmptySpawnerListLogsAnErrorAndSpawnsNothing()
     {
         Scene(() => Add<SpawnerPlayerScript>(Obj("Spawner"), "playerPrefabs", new List<GameObject>()));
         Assert.Contains("No player prefabs assigned", Log(() => Engine.Step()));
@@ -101,7 +101,7 @@ public class SceneTests : World
     }
 
     [Fact]
-    public void J14_ContactBitesTakeHealthOncePerIntervalWithoutDefence()
+    public void ContactBitesTakeHealthOncePerIntervalWithoutDefence()
     {
         Scene(() =>
         {
@@ -119,7 +119,7 @@ public class SceneTests : World
     }
 
     [Fact]
-    public void J19_OlderSlimeNormalChasesFacesAndAttacksThePlayer()
+    public void OlderSlimeNormalChasesFacesAndAttacksThePlayer()
     {
         Scene(() =>
         {
@@ -145,7 +145,7 @@ public class SceneTests : World
     }
 
     [Fact]
-    public void J20_SummonBulletFiresEveryAtkRatePlusAFrame()
+    public void SummonBulletFiresEveryAtkRatePlusAFrame()
     {
         Scene(() => Add<SummonBullet>(Obj("Summoner", null, "Untagged", 2f, 3f), "bullet", Prefab("Bullet"), "atkRate", 0.05f));
         Engine.Step(3);
@@ -155,7 +155,7 @@ public class SceneTests : World
     }
 
     [Fact]
-    public void J22_SelfDeleteRemovesItselfOrItsParent()
+    public void SelfDeleteRemovesItselfOrItsParent()
     {
         Scene(() =>
         {
@@ -171,7 +171,7 @@ public class SceneTests : World
     }
 
     [Fact]
-    public void J23_ScoreSystemKeepsEnemyPlayerAndHitBox()
+    public void ScoreSystemKeepsEnemyPlayerAndHitBox()
     {
         Scene(() =>
         {
@@ -186,7 +186,7 @@ public class SceneTests : World
     }
 
     [Fact]
-    public void J33_TreeCoverPutsThePlayerBehindItAndBack()
+    public void TreeCoverPutsThePlayerBehindItAndBack()
     {
         Scene(() =>
         {

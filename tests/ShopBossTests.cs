@@ -13,7 +13,7 @@ public class ShopBossTests : World
     static (bool, bool, bool) Shown() => (ShopUI.GetChild(0).gameObject.activeSelf, ShopUI.GetChild(1).gameObject.activeSelf, ShopUI.GetChild(2).gameObject.activeSelf);
 
     [Fact]
-    public void J28_ShopOpensOnlyWhenClearedWalksThePlayerInAndLeavingSendsTheFirstWave()
+    public void ShopOpensOnlyWhenClearedWalksThePlayerInAndLeavingSendsTheFirstWave()
     {
         GameObject player = Level();
         GameObject enemy = Spawn("Enemy_WolfAlpha");
@@ -51,7 +51,7 @@ public class ShopBossTests : World
     }
 
     [Fact]
-    public void J29_BuyingTakesTheGemsOrWarnsForAQuarterSecond()
+    public void BuyingTakesTheGemsOrWarnsForAQuarterSecond()
     {
         GameObject player = Level();
         Trigger(player, Shop);
@@ -75,7 +75,7 @@ public class ShopBossTests : World
     }
 
     [Fact]
-    public void J30_TheBossIsAKinematicCopyOfThePlayerWithTheBossParts()
+    public void TheBossIsAKinematicCopyOfThePlayerWithTheBossParts()
     {
         Level();
         GameObject boss = GameObject.FindWithTag("GameController").GetComponent<GM>().spawnBoss();
@@ -92,7 +92,7 @@ public class ShopBossTests : World
     }
 
     [Fact]
-    public void J31_TheBossFightsWithThePlayersStatsAndFallsAtZero()
+    public void TheBossFightsWithThePlayersStatsAndFallsAtZero()
     {
         GameObject player = Level();
         GameObject boss = GameObject.FindWithTag("GameController").GetComponent<GM>().spawnBoss();
@@ -121,7 +121,7 @@ public class ShopBossTests : World
     }
 
     [Fact]
-    public void J32_BossStateDiesAtZeroCountsTheKillAndGivesExperience()
+    public void BossStateDiesAtZeroCountsTheKillAndGivesExperience()
     {
         Level();
         GameObject boss = Obj("Boss state");
