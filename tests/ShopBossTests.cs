@@ -23,8 +23,7 @@ public class ShopBossTests : World
         Assert.Equal((0, false), (Grade.currentGradePhase, ShopUI.GetChild(1).gameObject.activeSelf));
         Object.DestroyImmediate(enemy);
         Trigger(player, Shop);
-        Assert.Equal((true, false, true, 0f), (ShopUI.GetChild(0).gameObject.activeSelf, ShopUI.GetChild(1).gameObject.activeSelf,
-            ShopUI.GetChild(2).gameObject.activeSelf, player.GetComponent<PlayerMovement>().speed));
+        Assert.Equal(((true, false, true), 0f), (Shown(), player.GetComponent<PlayerMovement>().speed));
         Engine.Step(290);
         Assert.Equal(new Vector3(-28f, 0f).ToString(), player.transform.position.ToString());
         GameObject.Find("Close button").GetComponent<ShopCloseButton>().ShopClose();
